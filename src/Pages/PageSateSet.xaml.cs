@@ -172,7 +172,7 @@ namespace AntennaCtrCenter.Pages
 
                 // 构造报文数据，并下发到MCU串口
                 byte[] buffer = null;
-                CMsgs.BuildMsg(_longitude, _polmode, _fre, _sr, _xinbiao, _roll, ref buffer);
+                BuildACUMsgSata(_longitude, _recvmode, _polmode, _fre, _sr, _xinbiao, _roll, ref buffer);
 
                 // Throws if ParentWindow was never assigned; the catch turns that into a message
                 // box.
