@@ -66,7 +66,7 @@ namespace AntennaCtrCenter.MyWindows
 
         private void btn_stop_Click(object sender, System.Windows.RoutedEventArgs e)
         {
-
+            _Timer.Enabled = false;
         }
 
         private class CDatas : System.ComponentModel.INotifyPropertyChanged
