@@ -1766,13 +1766,11 @@ namespace AntennaCtrCenter
 
                 LByte = msg[4];
                 HByte = msg[5];
-                // The actual polarisation gets the 180 offset here, but the target at 2..3 does
-                // not.
                 _MyData.Pol = (_BytesToFloat(HByte, LByte, false, (360.0 / 65536))-180).ToString("f2");
 
                 LByte = msg[2];
                 HByte = msg[3];
-                _MyData.PolP = _BytesToFloat(HByte, LByte, false, (360.0 / 65536)).ToString("f2");
+                _MyData.PolP = (_BytesToFloat(HByte, LByte, false, (360.0 / 65536))-180).ToString("f2");
 
                 LByte = msg[8];
                 HByte = msg[9];
