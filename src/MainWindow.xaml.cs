@@ -897,6 +897,7 @@ namespace AntennaCtrCenter
                 try
                 {
                     byte[] recvBytes = _MyUDPPort.Receive(ref remote);
+                    _MyData.RecvBytesCount += recvBytes.Length;
                     // Each UDP datagram is treated as one complete frame starting at byte 0. There
                     // is no byte-by-byte reassembly as there is for the serial port.
                     if (recvBytes[0] == 0xEB)
@@ -932,18 +933,17 @@ namespace AntennaCtrCenter
                     // silently and is not counted as an error.
                     if (recvBytes.Length >= (RecvBuffLength))
                     {
-                        AnalysisMsg(SerialPortRecvBuff, RecvBuffLength);
+                        Dispatcher.Invoke(() => AnalysisMsg(SerialPortRecvBuff, RecvBuffLength));
                     }
                 }
                 catch (Exception e)
                 {
                     // This compares against the localized text of the thread-abort message, so
                     // only the abort raised by UdpClose is ignored. Any other receive error shows
-                    // a message and ends the loop.
+                    // a message, and the loop goes on with the next datagram.
                     if (e.Message != "正在中止线程。")
                     {
                         MessageBox.Show("接收异常：" + e.Message);
-                        return;
                     }
                 }
             }
@@ -1114,12 +1114,9 @@ namespace AntennaCtrCenter
                         }
                         else if (SerialPortRecvCount >= (RecvBuffLength))
                         {
-                            AnalysisMsg(SerialPortRecvBuff, SerialPortRecvCount);
+                            // Decoding sets window controls, so it runs on the UI thread.
+                            Dispatcher.Invoke(() => AnalysisMsg(SerialPortRecvBuff, SerialPortRecvCount));
                             SerialPortRecvCount = 0;
-                            if (_IsCacheStart)
-                            {
-                                _PageSystemDebug.Datas.CacheCount++;
-                            }
                         }
 
                     }
@@ -1326,7 +1323,6 @@ namespace AntennaCtrCenter
                     break;
             }
             _MyData.RecvMsgsCount++;
-            _MyData.RecvBytesCount += msg.Length;
             if (_IsCacheStart)
             {
                 _PageSystemDebug.Datas.CacheCount++;

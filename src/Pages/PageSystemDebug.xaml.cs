@@ -225,11 +225,14 @@ namespace AntennaCtrCenter.Pages
         {
             #region === 清空缓存数据 ===
 
-            // Runs on a thread-pool thread from System.Timers.Timer, not the UI thread; stopping
-            // then starting restarts caching every two minutes and both error counters are zeroed,
-            // while CacheCount is left as it is.
-            _ParentWindow.CacheStop();
-            _ParentWindow.CacheStart();
+            // Runs on a thread-pool thread from System.Timers.Timer, so the capture is stopped and
+            // started on the UI thread, where frames are added; this restarts caching every two
+            // minutes and both error counters are zeroed, while CacheCount is left as it is.
+            _ParentWindow.Dispatcher.Invoke(() =>
+            {
+                _ParentWindow.CacheStop();
+                _ParentWindow.CacheStart();
+            });
             Datas.CacheErrCount = 0;
             Datas.CheckErrCount = 0;
 
