@@ -95,7 +95,7 @@ namespace AntennaCtrCenter
                     string strByteTemp = BitConverter.ToString(ByteTemp);
                     StringBuilder Temp4saveStr = new StringBuilder();
                     Temp4saveStr.Append(strByteTemp.Replace('-', ' '));
-                    FileStream FStemp = new FileStream(catcheFile, FileMode.Create);
+                    using FileStream FStemp = new FileStream(catcheFile, FileMode.Create);
                     byte[] bt = Encoding.Default.GetBytes(Temp4saveStr.ToString());
                     FStemp.Write(bt, 0, bt.Length);
                     FStemp.Flush();
@@ -242,7 +242,7 @@ namespace AntennaCtrCenter
             }
             catch (Exception e)
             {
-                MessageBox.Show("读取配置文件失败：" + e.Data);
+                MessageBox.Show("读取配置文件失败：" + e.Message);
             }
         }
         private void ReadConfigSate()
@@ -514,9 +514,8 @@ namespace AntennaCtrCenter
         {
             if (!System.IO.File.Exists(filePath))
             {
-                // File.Create returns an open stream that is not disposed here. The empty file
-                // exists afterwards, but its handle stays open until it is collected.
-                System.IO.File.Create(filePath);
+                // File.Create returns an open stream; it is disposed so the empty file can be read.
+                System.IO.File.Create(filePath).Dispose();
             }
         }
 
@@ -2282,15 +2281,16 @@ namespace AntennaCtrCenter
         private void TextBlock_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
             byte[] CMD = null;
-            // The command sends 0 when the flag is true and 1 when it is false, and the flag is
-            // flipped afterwards. Each click therefore alternates the value written to slot 32.
+            // The command sends the switch word with bit 0 cleared when the flag is true and set
+            // when it is false, and the flag is flipped afterwards, so each click toggles power
+            // and keeps the other switch bits.
             if (CircleIO)
             {
-                CMsgs.BuildMsg(CMsgs.ParamsSetMode.SetValue, 32, 0, ref CMD);
+                CMsgs.BuildMsg(CMsgs.ParamsSetMode.SetValue, 32, (int)GetIOData() & ~0x01, ref CMD);
             }
             else
             {
-                CMsgs.BuildMsg(CMsgs.ParamsSetMode.SetValue, 32, 1, ref CMD);
+                CMsgs.BuildMsg(CMsgs.ParamsSetMode.SetValue, 32, (int)GetIOData() | 0x01, ref CMD);
             }
             CircleIO = !CircleIO;
             _PortSend(CMD);

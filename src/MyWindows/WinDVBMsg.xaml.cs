@@ -30,6 +30,8 @@ namespace AntennaCtrCenter.MyWindows
             this._Timer.Elapsed += new System.Timers.ElapsedEventHandler(TimeOut);
             this._Timer.AutoReset = true;
             this._Timer.Enabled = true;
+            // The timer is released with the window, so a closed window stops scrolling.
+            this.Closed += (s, e) => _Timer.Dispose();
         }
         public void TimeOut(object source, System.Timers.ElapsedEventArgs e)
         {
@@ -44,7 +46,7 @@ namespace AntennaCtrCenter.MyWindows
         int count = 0;
         /// <summary>
         /// Once 200 calls have been counted the whole log is wiped and the count restarts, so at
-        /// most 200 messages are ever shown. A null msg throws at Contains.
+        /// most 200 messages are ever shown. A null msg throws at EndsWith.
         /// </summary>
         public void AddMsg(string msg)
         {
@@ -56,9 +58,8 @@ namespace AntennaCtrCenter.MyWindows
             }
 
             StrBuilder.Append(msg);
-            // A message that already holds a CR/LF pair anywhere gets no extra line break, so text
-            // after that pair runs into the next message.
-            if (!msg.Contains("\r\n"))
+            // A message that already ends with a CR/LF pair gets no extra line break.
+            if (!msg.EndsWith("\r\n"))
                 StrBuilder.Append("\r\n");
             // Setting Msg raises PropertyChanged, and the binding replaces the whole TextBox text.
             _MyData.Msg = StrBuilder.ToString();
