@@ -1294,7 +1294,7 @@ namespace AntennaCtrCenter
 
                 case 0x06:/* 横滚 */
                     _MyData.RecvMsgType = "横滚数据";
-                    AnalysisiROLLData(msg);
+                    AnalysisROLLData(msg);
                     break;
 
                 case 0x07:/* 极化 */
@@ -1795,7 +1795,7 @@ namespace AntennaCtrCenter
 
         }
         /* 解析 横滚 数据 */
-        private void AnalysisiROLLData(byte[] msg)
+        private void AnalysisROLLData(byte[] msg)
         {
             try
             {

@@ -73,7 +73,7 @@ namespace AntennaCtrCenter.Pages
             string btnTag = ((System.Windows.Controls.Button)sender).Tag.ToString();
             string eventTag = e.RoutedEvent.Name;
             // If no axis button is checked, the command goes to AZ by default.
-            double angle = 0;
+            double speed = 0;
             CMsgs.HandCtrIndex handCtrIndex = CMsgs.HandCtrIndex.AZ;
 
             if (rad_hand_control_az.IsChecked == true)
@@ -95,15 +95,15 @@ namespace AntennaCtrCenter.Pages
                 {
                     // Parse errors are possible only on press, because release always sends a
                     // speed of 0.
-                    angle = System.Convert.ToDouble(labtxt_handctr_speed.TextBoxText);
+                    speed = System.Convert.ToDouble(labtxt_handctr_speed.TextBoxText);
                     if (btnTag =="Left") 
                     {
-                        angle = -1 * angle;
+                        speed = -1 * speed;
                     }
                 }   
                 else
-                    angle = 0;
-                CMsgs.BuildMsg(handCtrIndex, angle,ref MsgBytes);
+                    speed = 0;
+                CMsgs.BuildMsg(handCtrIndex, speed,ref MsgBytes);
                 _ParentWindow._PortSend(MsgBytes);
             }
             catch 

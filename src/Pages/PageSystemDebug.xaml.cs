@@ -69,7 +69,7 @@ namespace AntennaCtrCenter.Pages
             _debugTypeDic = DebugTypeDic;
 
             // 绑定数据
-            Banding();
+            Binding();
 
             // 页面装载
             PageInit();
@@ -81,7 +81,7 @@ namespace AntennaCtrCenter.Pages
         /// <summary>
         /// 数据绑定
         /// </summary>
-        private void Banding()
+        private void Binding()
         {
             #region === 缓存计数器 ===
 
