@@ -532,259 +532,259 @@ namespace AntennaCtrCenter
         }
         private void BindingStatus()
         {
-            System.Windows.Data.Binding b = new System.Windows.Data.Binding();
-            b.Source = _MyData;
-            b.Path = new System.Windows.PropertyPath("AntennaStatus");
-            BindingOperations.SetBinding(txb_antenna_status, TextBlock.TextProperty, b);
+            System.Windows.Data.Binding bindingAntennaStatus = new System.Windows.Data.Binding();
+            bindingAntennaStatus.Source = _MyData;
+            bindingAntennaStatus.Path = new System.Windows.PropertyPath("AntennaStatus");
+            BindingOperations.SetBinding(txb_antenna_status, TextBlock.TextProperty, bindingAntennaStatus);
 
-            System.Windows.Data.Binding Temp15 = new System.Windows.Data.Binding();
-            Temp15.Source = _MyData;
-            Temp15.Path = new System.Windows.PropertyPath("RecvBytesCount");
-            BindingOperations.SetBinding(txb_recv_bytes_count, TextBlock.TextProperty, Temp15);
+            System.Windows.Data.Binding bindingRecvBytesCount = new System.Windows.Data.Binding();
+            bindingRecvBytesCount.Source = _MyData;
+            bindingRecvBytesCount.Path = new System.Windows.PropertyPath("RecvBytesCount");
+            BindingOperations.SetBinding(txb_recv_bytes_count, TextBlock.TextProperty, bindingRecvBytesCount);
 
-            System.Windows.Data.Binding Temp16 = new System.Windows.Data.Binding();
-            Temp16.Source = _MyData;
-            Temp16.Path = new System.Windows.PropertyPath("RecvMsgsCount");
-            BindingOperations.SetBinding(txb_recv_msgs_count, TextBlock.TextProperty, Temp16);
+            System.Windows.Data.Binding bindingRecvMsgsCount = new System.Windows.Data.Binding();
+            bindingRecvMsgsCount.Source = _MyData;
+            bindingRecvMsgsCount.Path = new System.Windows.PropertyPath("RecvMsgsCount");
+            BindingOperations.SetBinding(txb_recv_msgs_count, TextBlock.TextProperty, bindingRecvMsgsCount);
 
-            System.Windows.Data.Binding Temp18 = new System.Windows.Data.Binding();
-            Temp18.Source = _MyData;
-            Temp18.Path = new System.Windows.PropertyPath("RecvMsgType");
-            BindingOperations.SetBinding(txb_recv_msg_type, TextBlock.TextProperty, Temp18);
+            System.Windows.Data.Binding bindingRecvMsgType = new System.Windows.Data.Binding();
+            bindingRecvMsgType.Source = _MyData;
+            bindingRecvMsgType.Path = new System.Windows.PropertyPath("RecvMsgType");
+            BindingOperations.SetBinding(txb_recv_msg_type, TextBlock.TextProperty, bindingRecvMsgType);
 
         }
         private void BindingAngleData()
         {
             #region 方位
             //方位目标角
-            System.Windows.Data.Binding Temp39 = new System.Windows.Data.Binding();
-            Temp39.Source = _MyData;
-            Temp39.Path = new System.Windows.PropertyPath("AzBP");
-            BindingOperations.SetBinding(txb_az_b_perset, TextBlock.TextProperty, Temp39);
-            BindingOperations.SetBinding(txb_az_perset, TextBlock.TextProperty, Temp39);
+            System.Windows.Data.Binding bindingAzBP = new System.Windows.Data.Binding();
+            bindingAzBP.Source = _MyData;
+            bindingAzBP.Path = new System.Windows.PropertyPath("AzBP");
+            BindingOperations.SetBinding(txb_az_b_perset, TextBlock.TextProperty, bindingAzBP);
+            BindingOperations.SetBinding(txb_az_perset, TextBlock.TextProperty, bindingAzBP);
             //方位实际角
-            System.Windows.Data.Binding Temp40 = new System.Windows.Data.Binding();
-            Temp40.Source = _MyData;
-            Temp40.Path = new System.Windows.PropertyPath("AzB");
-            BindingOperations.SetBinding(txb_az, TextBlock.TextProperty, Temp40);
+            System.Windows.Data.Binding bindingAzB = new System.Windows.Data.Binding();
+            bindingAzB.Source = _MyData;
+            bindingAzB.Path = new System.Windows.PropertyPath("AzB");
+            BindingOperations.SetBinding(txb_az, TextBlock.TextProperty, bindingAzB);
             #endregion
 
             #region 俯仰
             //俯仰目标角
-            System.Windows.Data.Binding Temp33 = new System.Windows.Data.Binding();
-            Temp33.Source = _MyData;
-            Temp33.Path = new System.Windows.PropertyPath("ElBP");
-            BindingOperations.SetBinding(txb_el_b_perset, TextBlock.TextProperty, Temp33);
-            BindingOperations.SetBinding(txb_el_perset, TextBlock.TextProperty, Temp33);
+            System.Windows.Data.Binding bindingElBP = new System.Windows.Data.Binding();
+            bindingElBP.Source = _MyData;
+            bindingElBP.Path = new System.Windows.PropertyPath("ElBP");
+            BindingOperations.SetBinding(txb_el_b_perset, TextBlock.TextProperty, bindingElBP);
+            BindingOperations.SetBinding(txb_el_perset, TextBlock.TextProperty, bindingElBP);
             //俯仰实际角
-            System.Windows.Data.Binding Temp33x = new System.Windows.Data.Binding();
-            Temp33x.Source = _MyData;
-            Temp33x.Path = new System.Windows.PropertyPath("ElB");
-            BindingOperations.SetBinding(txb_el, TextBlock.TextProperty, Temp33x);
+            System.Windows.Data.Binding bindingElB = new System.Windows.Data.Binding();
+            bindingElB.Source = _MyData;
+            bindingElB.Path = new System.Windows.PropertyPath("ElB");
+            BindingOperations.SetBinding(txb_el, TextBlock.TextProperty, bindingElB);
             #endregion
 
             #region 横滚
             //横滚目标角
-            System.Windows.Data.Binding Temp42 = new System.Windows.Data.Binding();
-            Temp42.Source = _MyData;
-            Temp42.Path = new System.Windows.PropertyPath("RollBP");
-            BindingOperations.SetBinding(txb_roll_b_perset, TextBlock.TextProperty, Temp42);
-            BindingOperations.SetBinding(txb_roll_perset, TextBlock.TextProperty, Temp42);
+            System.Windows.Data.Binding bindingRollBP = new System.Windows.Data.Binding();
+            bindingRollBP.Source = _MyData;
+            bindingRollBP.Path = new System.Windows.PropertyPath("RollBP");
+            BindingOperations.SetBinding(txb_roll_b_perset, TextBlock.TextProperty, bindingRollBP);
+            BindingOperations.SetBinding(txb_roll_perset, TextBlock.TextProperty, bindingRollBP);
             //横滚实际角
-            System.Windows.Data.Binding Temp42x = new System.Windows.Data.Binding();
-            Temp42x.Source = _MyData;
-            Temp42x.Path = new System.Windows.PropertyPath("RollB");
-            BindingOperations.SetBinding(txb_roll, TextBlock.TextProperty, Temp42x);
+            System.Windows.Data.Binding bindingRollB = new System.Windows.Data.Binding();
+            bindingRollB.Source = _MyData;
+            bindingRollB.Path = new System.Windows.PropertyPath("RollB");
+            BindingOperations.SetBinding(txb_roll, TextBlock.TextProperty, bindingRollB);
             #endregion
 
             #region 极化
             //极化目标角
-            System.Windows.Data.Binding Temp44m = new System.Windows.Data.Binding();
-            Temp44m.Source = _MyData;
-            Temp44m.Path = new System.Windows.PropertyPath("PolP");
-            BindingOperations.SetBinding(txb_pol_perset, TextBlock.TextProperty, Temp44m);
+            System.Windows.Data.Binding bindingPolP = new System.Windows.Data.Binding();
+            bindingPolP.Source = _MyData;
+            bindingPolP.Path = new System.Windows.PropertyPath("PolP");
+            BindingOperations.SetBinding(txb_pol_perset, TextBlock.TextProperty, bindingPolP);
             //极化实际角
-            System.Windows.Data.Binding Temp44sj = new System.Windows.Data.Binding();
-            Temp44sj.Source = _MyData;
-            Temp44sj.Path = new System.Windows.PropertyPath("Pol");
-            BindingOperations.SetBinding(txb_pol, TextBlock.TextProperty, Temp44sj);
+            System.Windows.Data.Binding bindingPol = new System.Windows.Data.Binding();
+            bindingPol.Source = _MyData;
+            bindingPol.Path = new System.Windows.PropertyPath("Pol");
+            BindingOperations.SetBinding(txb_pol, TextBlock.TextProperty, bindingPol);
             #endregion
         }
         private void BindingSpeedData()
         {
             #region 方位
             //方位角速度
-            System.Windows.Data.Binding Temp51 = new System.Windows.Data.Binding();
-            Temp51.Source = _MyData;
-            Temp51.Path = new System.Windows.PropertyPath("SpeedAz");
-            BindingOperations.SetBinding(txb_speed_az, TextBlock.TextProperty, Temp51);
+            System.Windows.Data.Binding bindingSpeedAz = new System.Windows.Data.Binding();
+            bindingSpeedAz.Source = _MyData;
+            bindingSpeedAz.Path = new System.Windows.PropertyPath("SpeedAz");
+            BindingOperations.SetBinding(txb_speed_az, TextBlock.TextProperty, bindingSpeedAz);
 
             //俯仰角速度
-            System.Windows.Data.Binding Temp50 = new System.Windows.Data.Binding();
-            Temp50.Source = _MyData;
-            Temp50.Path = new System.Windows.PropertyPath("SpeedEl");
-            BindingOperations.SetBinding(txb_speed_el, TextBlock.TextProperty, Temp50);
+            System.Windows.Data.Binding bindingSpeedEl = new System.Windows.Data.Binding();
+            bindingSpeedEl.Source = _MyData;
+            bindingSpeedEl.Path = new System.Windows.PropertyPath("SpeedEl");
+            BindingOperations.SetBinding(txb_speed_el, TextBlock.TextProperty, bindingSpeedEl);
 
             //横滚角速度
-            System.Windows.Data.Binding Temp52 = new System.Windows.Data.Binding();
-            Temp52.Source = _MyData;
-            Temp52.Path = new System.Windows.PropertyPath("SpeedRoll");
-            BindingOperations.SetBinding(txb_speed_roll, TextBlock.TextProperty, Temp52);
+            System.Windows.Data.Binding bindingSpeedRoll = new System.Windows.Data.Binding();
+            bindingSpeedRoll.Source = _MyData;
+            bindingSpeedRoll.Path = new System.Windows.PropertyPath("SpeedRoll");
+            BindingOperations.SetBinding(txb_speed_roll, TextBlock.TextProperty, bindingSpeedRoll);
 
             //极化角速度
-            System.Windows.Data.Binding Temp53 = new System.Windows.Data.Binding();
-            Temp53.Source = _MyData;
-            Temp53.Path = new System.Windows.PropertyPath("SpeedPol");
-            BindingOperations.SetBinding(txb_speed_pol, TextBlock.TextProperty, Temp53);
+            System.Windows.Data.Binding bindingSpeedPol = new System.Windows.Data.Binding();
+            bindingSpeedPol.Source = _MyData;
+            bindingSpeedPol.Path = new System.Windows.PropertyPath("SpeedPol");
+            BindingOperations.SetBinding(txb_speed_pol, TextBlock.TextProperty, bindingSpeedPol);
 
             //方位角速度-PMD
-            System.Windows.Data.Binding Temp54 = new System.Windows.Data.Binding();
-            Temp54.Source = _MyData;
-            Temp54.Path = new System.Windows.PropertyPath("SpeedAzP");
-            BindingOperations.SetBinding(txb_speed_az_p, TextBlock.TextProperty, Temp54);
+            System.Windows.Data.Binding bindingSpeedAzP = new System.Windows.Data.Binding();
+            bindingSpeedAzP.Source = _MyData;
+            bindingSpeedAzP.Path = new System.Windows.PropertyPath("SpeedAzP");
+            BindingOperations.SetBinding(txb_speed_az_p, TextBlock.TextProperty, bindingSpeedAzP);
 
             //俯仰角速度-PMD
-            System.Windows.Data.Binding Temp55 = new System.Windows.Data.Binding();
-            Temp55.Source = _MyData;
-            Temp55.Path = new System.Windows.PropertyPath("SpeedElP");
-            BindingOperations.SetBinding(txb_speed_el_p, TextBlock.TextProperty, Temp55);
+            System.Windows.Data.Binding bindingSpeedElP = new System.Windows.Data.Binding();
+            bindingSpeedElP.Source = _MyData;
+            bindingSpeedElP.Path = new System.Windows.PropertyPath("SpeedElP");
+            BindingOperations.SetBinding(txb_speed_el_p, TextBlock.TextProperty, bindingSpeedElP);
 
             //横滚角速度-PMD
-            System.Windows.Data.Binding Temp56 = new System.Windows.Data.Binding();
-            Temp56.Source = _MyData;
-            Temp56.Path = new System.Windows.PropertyPath("SpeedRollP");
-            BindingOperations.SetBinding(txb_speed_roll_p, TextBlock.TextProperty, Temp56);
+            System.Windows.Data.Binding bindingSpeedRollP = new System.Windows.Data.Binding();
+            bindingSpeedRollP.Source = _MyData;
+            bindingSpeedRollP.Path = new System.Windows.PropertyPath("SpeedRollP");
+            BindingOperations.SetBinding(txb_speed_roll_p, TextBlock.TextProperty, bindingSpeedRollP);
 
             //极化角速度-PMD
-            System.Windows.Data.Binding Temp57 = new System.Windows.Data.Binding();
-            Temp57.Source = _MyData;
-            Temp57.Path = new System.Windows.PropertyPath("SpeedPolP");
-            BindingOperations.SetBinding(txb_speed_pol_p, TextBlock.TextProperty, Temp57);
+            System.Windows.Data.Binding bindingSpeedPolP = new System.Windows.Data.Binding();
+            bindingSpeedPolP.Source = _MyData;
+            bindingSpeedPolP.Path = new System.Windows.PropertyPath("SpeedPolP");
+            BindingOperations.SetBinding(txb_speed_pol_p, TextBlock.TextProperty, bindingSpeedPolP);
             #endregion
         }
         private void BindingSatelliteData()
         {
             //星名
-            System.Windows.Data.Binding Temp26 = new System.Windows.Data.Binding();
-            Temp26.Source = _MyData;
-            Temp26.Path = new System.Windows.PropertyPath("SateName");
-            BindingOperations.SetBinding(txb_sate_name, TextBlock.TextProperty, Temp26);
+            System.Windows.Data.Binding bindingSateName = new System.Windows.Data.Binding();
+            bindingSateName.Source = _MyData;
+            bindingSateName.Path = new System.Windows.PropertyPath("SateName");
+            BindingOperations.SetBinding(txb_sate_name, TextBlock.TextProperty, bindingSateName);
 
             //星经度
-            System.Windows.Data.Binding S27 = new System.Windows.Data.Binding();
-            S27.Source = _MyData;
-            S27.Path = new System.Windows.PropertyPath("SateLongitude");
-            BindingOperations.SetBinding(txb_sate_longitude, TextBlock.TextProperty, S27);
+            System.Windows.Data.Binding bindingSateLongitude = new System.Windows.Data.Binding();
+            bindingSateLongitude.Source = _MyData;
+            bindingSateLongitude.Path = new System.Windows.PropertyPath("SateLongitude");
+            BindingOperations.SetBinding(txb_sate_longitude, TextBlock.TextProperty, bindingSateLongitude);
 
             //极化方式
-            System.Windows.Data.Binding S28 = new System.Windows.Data.Binding();
-            S28.Source = _MyData;
-            S28.Path = new System.Windows.PropertyPath("SatePolMode");
-            BindingOperations.SetBinding(txb_sate_pol_mode, TextBlock.TextProperty, S28);
+            System.Windows.Data.Binding bindingSatePolMode = new System.Windows.Data.Binding();
+            bindingSatePolMode.Source = _MyData;
+            bindingSatePolMode.Path = new System.Windows.PropertyPath("SatePolMode");
+            BindingOperations.SetBinding(txb_sate_pol_mode, TextBlock.TextProperty, bindingSatePolMode);
 
             //方位目标角
-            System.Windows.Data.Binding Temp36m = new System.Windows.Data.Binding();
-            Temp36m.Source = _MyData;
-            Temp36m.Path = new System.Windows.PropertyPath("SateAzG");
-            BindingOperations.SetBinding(txb_az_g_perset, TextBlock.TextProperty, Temp36m);
+            System.Windows.Data.Binding bindingSateAzG = new System.Windows.Data.Binding();
+            bindingSateAzG.Source = _MyData;
+            bindingSateAzG.Path = new System.Windows.PropertyPath("SateAzG");
+            BindingOperations.SetBinding(txb_az_g_perset, TextBlock.TextProperty, bindingSateAzG);
 
             //俯仰目标角
-            System.Windows.Data.Binding Temp37m = new System.Windows.Data.Binding();
-            Temp37m.Source = _MyData;
-            Temp37m.Path = new System.Windows.PropertyPath("SateElG");
-            BindingOperations.SetBinding(txb_el_g_perset, TextBlock.TextProperty, Temp37m);
+            System.Windows.Data.Binding bindingSateElG = new System.Windows.Data.Binding();
+            bindingSateElG.Source = _MyData;
+            bindingSateElG.Path = new System.Windows.PropertyPath("SateElG");
+            BindingOperations.SetBinding(txb_el_g_perset, TextBlock.TextProperty, bindingSateElG);
 
         }
         private void BindingDVBRecvData()
         {
             //自动增益
-            System.Windows.Data.Binding Temp23 = new System.Windows.Data.Binding();
-            Temp23.Source = _MyData;
-            Temp23.Path = new System.Windows.PropertyPath("AGC");
-            BindingOperations.SetBinding(txb_agc, TextBlock.TextProperty, Temp23);
+            System.Windows.Data.Binding bindingAGC = new System.Windows.Data.Binding();
+            bindingAGC.Source = _MyData;
+            bindingAGC.Path = new System.Windows.PropertyPath("AGC");
+            BindingOperations.SetBinding(txb_agc, TextBlock.TextProperty, bindingAGC);
 
             //频率
-            System.Windows.Data.Binding S29 = new System.Windows.Data.Binding();
-            S29.Source = _MyData;
-            S29.Path = new System.Windows.PropertyPath("DVBFre");
-            BindingOperations.SetBinding(txb_dvb_fre, TextBlock.TextProperty, S29);
+            System.Windows.Data.Binding bindingDVBFre = new System.Windows.Data.Binding();
+            bindingDVBFre.Source = _MyData;
+            bindingDVBFre.Path = new System.Windows.PropertyPath("DVBFre");
+            BindingOperations.SetBinding(txb_dvb_fre, TextBlock.TextProperty, bindingDVBFre);
 
             //符码率
-            System.Windows.Data.Binding S30 = new System.Windows.Data.Binding();
-            S30.Source = _MyData;
-            S30.Path = new System.Windows.PropertyPath("DVBSr");
-            BindingOperations.SetBinding(txb_dvb_symbol_rate, TextBlock.TextProperty, S30);
+            System.Windows.Data.Binding bindingDVBSr = new System.Windows.Data.Binding();
+            bindingDVBSr.Source = _MyData;
+            bindingDVBSr.Path = new System.Windows.PropertyPath("DVBSr");
+            BindingOperations.SetBinding(txb_dvb_symbol_rate, TextBlock.TextProperty, bindingDVBSr);
 
             //信标频率
-            System.Windows.Data.Binding SXINBIAO = new System.Windows.Data.Binding();
-            SXINBIAO.Source = _MyData;
-            SXINBIAO.Path = new System.Windows.PropertyPath("DVBXINBIAO");
-            BindingOperations.SetBinding(txb_dvb_xinbiao, TextBlock.TextProperty, SXINBIAO);
+            System.Windows.Data.Binding bindingDVBXINBIAO = new System.Windows.Data.Binding();
+            bindingDVBXINBIAO.Source = _MyData;
+            bindingDVBXINBIAO.Path = new System.Windows.PropertyPath("DVBXINBIAO");
+            BindingOperations.SetBinding(txb_dvb_xinbiao, TextBlock.TextProperty, bindingDVBXINBIAO);
 
             //dvb模式 or 信标
-            System.Windows.Data.Binding DRECVMODE = new System.Windows.Data.Binding();
-            DRECVMODE.Source = _MyData;
-            DRECVMODE.Path = new System.Windows.PropertyPath("DVBRECVMODE");
-            BindingOperations.SetBinding(txb_dvb_recv_mode, TextBlock.TextProperty, DRECVMODE);
+            System.Windows.Data.Binding bindingDVBRECVMODE = new System.Windows.Data.Binding();
+            bindingDVBRECVMODE.Source = _MyData;
+            bindingDVBRECVMODE.Path = new System.Windows.PropertyPath("DVBRECVMODE");
+            BindingOperations.SetBinding(txb_dvb_recv_mode, TextBlock.TextProperty, bindingDVBRECVMODE);
 
             //失锁/错包
-            System.Windows.Data.Binding S31 = new System.Windows.Data.Binding();
-            S31.Source = _MyData;
-            S31.Path = new System.Windows.PropertyPath("DVBLostErrCount");
-            BindingOperations.SetBinding(txb_dvb_lost_err_count, TextBlock.TextProperty, S31);
+            System.Windows.Data.Binding bindingDVBLostErrCount = new System.Windows.Data.Binding();
+            bindingDVBLostErrCount.Source = _MyData;
+            bindingDVBLostErrCount.Path = new System.Windows.PropertyPath("DVBLostErrCount");
+            BindingOperations.SetBinding(txb_dvb_lost_err_count, TextBlock.TextProperty, bindingDVBLostErrCount);
         }
         private void BindingMemsData()
         {
-            System.Windows.Data.Binding S32 = new System.Windows.Data.Binding();
-            S32.Source = _MyData;
-            S32.Path = new System.Windows.PropertyPath("MemsStatus");
-            BindingOperations.SetBinding(txb_mems_status, TextBlock.TextProperty, S32);
+            System.Windows.Data.Binding bindingMemsStatus = new System.Windows.Data.Binding();
+            bindingMemsStatus.Source = _MyData;
+            bindingMemsStatus.Path = new System.Windows.PropertyPath("MemsStatus");
+            BindingOperations.SetBinding(txb_mems_status, TextBlock.TextProperty, bindingMemsStatus);
 
-            System.Windows.Data.Binding S33 = new System.Windows.Data.Binding();
-            S33.Source = _MyData;
-            S33.Path = new System.Windows.PropertyPath("MemsLongitude");
-            BindingOperations.SetBinding(txb_mems_longitude, TextBlock.TextProperty, S33);
+            System.Windows.Data.Binding bindingMemsLongitude = new System.Windows.Data.Binding();
+            bindingMemsLongitude.Source = _MyData;
+            bindingMemsLongitude.Path = new System.Windows.PropertyPath("MemsLongitude");
+            BindingOperations.SetBinding(txb_mems_longitude, TextBlock.TextProperty, bindingMemsLongitude);
 
-            System.Windows.Data.Binding S34 = new System.Windows.Data.Binding();
-            S34.Source = _MyData;
-            S34.Path = new System.Windows.PropertyPath("MemsLatitude");
-            BindingOperations.SetBinding(txb_mems_latitude, TextBlock.TextProperty, S34);
+            System.Windows.Data.Binding bindingMemsLatitude = new System.Windows.Data.Binding();
+            bindingMemsLatitude.Source = _MyData;
+            bindingMemsLatitude.Path = new System.Windows.PropertyPath("MemsLatitude");
+            BindingOperations.SetBinding(txb_mems_latitude, TextBlock.TextProperty, bindingMemsLatitude);
 
-            System.Windows.Data.Binding S35 = new System.Windows.Data.Binding();
-            S35.Source = _MyData;
-            S35.Path = new System.Windows.PropertyPath("MemsHeight");
-            BindingOperations.SetBinding(txb_mems_height, TextBlock.TextProperty, S35);
+            System.Windows.Data.Binding bindingMemsHeight = new System.Windows.Data.Binding();
+            bindingMemsHeight.Source = _MyData;
+            bindingMemsHeight.Path = new System.Windows.PropertyPath("MemsHeight");
+            BindingOperations.SetBinding(txb_mems_height, TextBlock.TextProperty, bindingMemsHeight);
 
-            System.Windows.Data.Binding S36 = new System.Windows.Data.Binding();
-            S36.Source = _MyData;
-            S36.Path = new System.Windows.PropertyPath("MemsHead");
-            BindingOperations.SetBinding(txb_mems_head, TextBlock.TextProperty, S36);
+            System.Windows.Data.Binding bindingMemsHead = new System.Windows.Data.Binding();
+            bindingMemsHead.Source = _MyData;
+            bindingMemsHead.Path = new System.Windows.PropertyPath("MemsHead");
+            BindingOperations.SetBinding(txb_mems_head, TextBlock.TextProperty, bindingMemsHead);
 
-            System.Windows.Data.Binding S37 = new System.Windows.Data.Binding();
-            S37.Source = _MyData;
-            S37.Path = new System.Windows.PropertyPath("MemsPitch");
-            BindingOperations.SetBinding(txb_mems_pitch, TextBlock.TextProperty, S37);
+            System.Windows.Data.Binding bindingMemsPitch = new System.Windows.Data.Binding();
+            bindingMemsPitch.Source = _MyData;
+            bindingMemsPitch.Path = new System.Windows.PropertyPath("MemsPitch");
+            BindingOperations.SetBinding(txb_mems_pitch, TextBlock.TextProperty, bindingMemsPitch);
 
-            System.Windows.Data.Binding S38 = new System.Windows.Data.Binding();
-            S38.Source = _MyData;
-            S38.Path = new System.Windows.PropertyPath("MemsRoll");
-            BindingOperations.SetBinding(txb_mems_roll, TextBlock.TextProperty, S38);
+            System.Windows.Data.Binding bindingMemsRoll = new System.Windows.Data.Binding();
+            bindingMemsRoll.Source = _MyData;
+            bindingMemsRoll.Path = new System.Windows.PropertyPath("MemsRoll");
+            BindingOperations.SetBinding(txb_mems_roll, TextBlock.TextProperty, bindingMemsRoll);
 
-            System.Windows.Data.Binding S39 = new System.Windows.Data.Binding();
-            S39.Source = _MyData;
-            S39.Path = new System.Windows.PropertyPath("MemsLostCount");
-            BindingOperations.SetBinding(txb_mems_lost_count, TextBlock.TextProperty, S39);
+            System.Windows.Data.Binding bindingMemsLostCount = new System.Windows.Data.Binding();
+            bindingMemsLostCount.Source = _MyData;
+            bindingMemsLostCount.Path = new System.Windows.PropertyPath("MemsLostCount");
+            BindingOperations.SetBinding(txb_mems_lost_count, TextBlock.TextProperty, bindingMemsLostCount);
         }
         private void BindingIO()
         {
             //开关机
-            System.Windows.Data.Binding CircleIO = new System.Windows.Data.Binding();
-            CircleIO.Source = _MyData;
-            CircleIO.Path = new System.Windows.PropertyPath("CircleIO");
+            System.Windows.Data.Binding bindingCircleIO = new System.Windows.Data.Binding();
+            bindingCircleIO.Source = _MyData;
+            bindingCircleIO.Path = new System.Windows.PropertyPath("CircleIO");
             // This binding is two-way, so a decoded full-data frame setting CircleIO moves the
             // checkbox, and that raises the Checked or Unchecked handlers.
-            CircleIO.Mode = System.Windows.Data.BindingMode.TwoWay;
-            BindingOperations.SetBinding(chb_circle_io, CheckBox.IsCheckedProperty, CircleIO);
+            bindingCircleIO.Mode = System.Windows.Data.BindingMode.TwoWay;
+            BindingOperations.SetBinding(chb_circle_io, CheckBox.IsCheckedProperty, bindingCircleIO);
         }
 
         //初始化功能区页面
