@@ -88,15 +88,12 @@ namespace AntennaCtrCenter
                 if (count2 != 0)
                 {
 
-                    byte[] ByteTemp = new byte[count2];
-                    ByteTemp = arrList.ToArray();
+                    byte[] ByteTemp = arrList.ToArray();
                     // Each byte is written as two hex digits separated by spaces. Example:
                     // 0xEB,0x30 becomes "EB 30".
-                    string strByteTemp = BitConverter.ToString(ByteTemp);
-                    StringBuilder Temp4saveStr = new StringBuilder();
-                    Temp4saveStr.Append(strByteTemp.Replace('-', ' '));
+                    string strByteTemp = BitConverter.ToString(ByteTemp).Replace('-', ' ');
                     using FileStream FStemp = new FileStream(catcheFile, FileMode.Create);
-                    byte[] bt = Encoding.Default.GetBytes(Temp4saveStr.ToString());
+                    byte[] bt = Encoding.Default.GetBytes(strByteTemp);
                     FStemp.Write(bt, 0, bt.Length);
                     FStemp.Flush();
                     FStemp.Close();
@@ -370,7 +367,7 @@ namespace AntennaCtrCenter
                 {
                     // A repeated type byte or name fails the Add. The entry is skipped after a
                     // message, and any earlier half of the pair stays registered.
-                    CDebugInfo.CMDType.Add(Key, (ushort)typeValue);
+                    CDebugInfo.CMDType.Add(Key, typeValue);
                     CDebugInfo.CMDLength.Add(typeValue, Length);
                 }
                 catch (Exception e)
@@ -889,7 +886,7 @@ namespace AntennaCtrCenter
         {
             // The remote endpoint is passed by ref. Receive overwrites it with each sender's
             // actual address.
-            IPEndPoint remote = new IPEndPoint(IPAddress.Parse(PortIPConfig.RemoteIP), Convert.ToInt32((PortIPConfig.RemotePort)));//端口远端IP端口设置
+            IPEndPoint remote = new IPEndPoint(IPAddress.Parse(PortIPConfig.RemoteIP), Convert.ToInt32(PortIPConfig.RemotePort));//端口远端IP端口设置
 
             while (true)
             {
@@ -911,8 +908,7 @@ namespace AntennaCtrCenter
                         continue;
                     }
 
-                    Byte temp = recvBytes[1];
-                    Byte cmdType = (Byte)((temp & 0xF0) >> 4);
+                    Byte cmdType = (Byte)((recvBytes[1] & 0xF0) >> 4);
 
                     if (!CDebugInfo.CMDLength.ContainsKey(cmdType))
                     {
@@ -956,7 +952,7 @@ namespace AntennaCtrCenter
                 // effect without restarting.
                 ReadConfigPort();
                 // 创建udp客户端对象，并绑定指定的接收端口
-                IPEndPoint local = new IPEndPoint(IPAddress.Parse(PortIPConfig.LocalIP), Convert.ToInt32((PortIPConfig.LocalPort)));//“本机IP和端口号”
+                IPEndPoint local = new IPEndPoint(IPAddress.Parse(PortIPConfig.LocalIP), Convert.ToInt32(PortIPConfig.LocalPort));//“本机IP和端口号”
                 UdpPort = new UdpClient(local);
 
                 //开启一个线程，实时接收发送端的数据
@@ -1085,11 +1081,10 @@ namespace AntennaCtrCenter
                         }
                         else if (SerialPortRecvCount == 2)
                         {
-                            Byte temp = receivebyte;
                             // The high nibble of the control byte is the frame type. For example,
                             // 0x3x is type 3, and the table in DebugConfig.ini gives its total
                             // length.
-                            Byte cmdType = (Byte)((temp & 0xF0) >> 4);
+                            Byte cmdType = (Byte)((receivebyte & 0xF0) >> 4);
                             if (!CDebugInfo.CMDLength.ContainsKey(cmdType))
                             {
                                 SerialPortRecvCount = 0;
@@ -1146,7 +1141,7 @@ namespace AntennaCtrCenter
             // entered.
             if (_Protocol != "com")
             {
-                point = new IPEndPoint(IPAddress.Parse(PortIPConfig.RemoteIP), Convert.ToInt32((PortIPConfig.RemotePort)));//端口远端IP端口设置
+                point = new IPEndPoint(IPAddress.Parse(PortIPConfig.RemoteIP), Convert.ToInt32(PortIPConfig.RemotePort));//端口远端IP端口设置
             }
             try
             {
@@ -1380,8 +1375,8 @@ namespace AntennaCtrCenter
 
                 // This reads back the two strings just formatted, so the difference is taken from
                 // values already rounded to two decimals.
-                double TempD = Convert.ToDouble(_MyData.PolP) - Convert.ToDouble(_MyData.Pol);
-                _MyData.PolErr = TempD.ToString("f2");
+                double polErr = Convert.ToDouble(_MyData.PolP) - Convert.ToDouble(_MyData.Pol);
+                _MyData.PolErr = polErr.ToString("f2");
 
                 LByte = msg[20];
                 HByte = msg[21];
@@ -1460,11 +1455,11 @@ namespace AntennaCtrCenter
                 _MyData.DVBSr = _BytesToFloat(HByte, LByte, false, 1).ToString();
                 LByte = msg[41];
                 HByte = msg[42];
-                string strTEMP1 = _BytesToFloat(HByte, LByte, false, 1).ToString();
+                string lostCount = _BytesToFloat(HByte, LByte, false, 1).ToString();
                 LByte = msg[43];
                 HByte = msg[44];
-                string strTEMP2 = _BytesToFloat(HByte, LByte, false, 1).ToString();
-                _MyData.DVBLostErrCount = strTEMP1 + "/" + strTEMP2;
+                string errCount = _BytesToFloat(HByte, LByte, false, 1).ToString();
+                _MyData.DVBLostErrCount = lostCount + "/" + errCount;
 
                 // The receive mode is at byte 91, and the beacon frequency is big-endian in
                 // 92..95, just before the parameter block.
@@ -1580,7 +1575,7 @@ namespace AntennaCtrCenter
                             Dictionary<string, object> temp = (Dictionary<string, object>)KVP_name.Value;
                             if ((int)temp["Index"] == i)
                             {
-                                ((Dictionary<string, object>)((Dictionary<string, object>)CParams.ParamsDic[KVP_area.Key])[KVP_name.Key])["Value"] = Value;
+                                temp["Value"] = Value;
                                 break;
                             }
                         }
@@ -1861,11 +1856,11 @@ namespace AntennaCtrCenter
                 _MyData.DVBSr = _BytesToFloat(HByte, LByte, false, 1).ToString();
                 LByte = msg[10];
                 HByte = msg[11];
-                string strTEMP1 = _BytesToFloat(HByte, LByte, false, 1).ToString();
+                string lostCount = _BytesToFloat(HByte, LByte, false, 1).ToString();
                 LByte = msg[12];
                 HByte = msg[13];
-                string strTEMP2 = _BytesToFloat(HByte, LByte, false, 1).ToString();
-                _MyData.DVBLostErrCount = strTEMP1 + "/" + strTEMP2;
+                string errCount = _BytesToFloat(HByte, LByte, false, 1).ToString();
+                _MyData.DVBLostErrCount = lostCount + "/" + errCount;
 
                 LByte = msg[14];
                 _MyData.DVBRECVMODE = (LByte == 0) ? "DVB模式" : "信标模式";
@@ -1988,18 +1983,18 @@ namespace AntennaCtrCenter
 
                 //惯导
 
-                double TEMP00 = (0.010986495765621424 / 2);
+                double memsAngleRatio = 360.0 / 65535;
                 LByte = msg[RawMsgPoint++];
                 HByte = msg[RawMsgPoint++];
-                _MyData.MemsHead = _BytesToFloat(HByte, LByte, false, TEMP00).ToString("f2");
+                _MyData.MemsHead = _BytesToFloat(HByte, LByte, false, memsAngleRatio).ToString("f2");
 
                 LByte = msg[RawMsgPoint++];
                 HByte = msg[RawMsgPoint++];
-                _MyData.MemsPitch = _BytesToFloat(HByte, LByte, true, TEMP00).ToString("f2");
+                _MyData.MemsPitch = _BytesToFloat(HByte, LByte, true, memsAngleRatio).ToString("f2");
 
                 LByte = msg[RawMsgPoint++];
                 HByte = msg[RawMsgPoint++];
-                _MyData.MemsRoll = _BytesToFloat(HByte, LByte, true, TEMP00).ToString("f2");
+                _MyData.MemsRoll = _BytesToFloat(HByte, LByte, true, memsAngleRatio).ToString("f2");
                 //----------------------------------------------------------------------
 
                 LByte = msg[RawMsgPoint++];
@@ -2054,21 +2049,21 @@ namespace AntennaCtrCenter
                         _MyData.MemsStatus = HByte.ToString();
                         break;
                 }
-                double TEMP00 = 0.01;
+                double memsAngleRatio = 0.01;
                 // Unlike the other frames, this one passes the lower-offset byte as the low byte.
                 // msg[23] is the low half and msg[24] the high half, so the order here is
                 // little-endian.
                 LByte = msg[24];
                 HByte = msg[23];
-                _MyData.MemsHead = _BytesToFloat(HByte, LByte, false, TEMP00).ToString("f2");
+                _MyData.MemsHead = _BytesToFloat(HByte, LByte, false, memsAngleRatio).ToString("f2");
 
                 LByte = msg[20];
                 HByte = msg[19];
-                _MyData.MemsPitch = _BytesToFloat(HByte, LByte, true, TEMP00).ToString("f2");
+                _MyData.MemsPitch = _BytesToFloat(HByte, LByte, true, memsAngleRatio).ToString("f2");
 
                 LByte = msg[22];
                 HByte = msg[21];
-                _MyData.MemsRoll = _BytesToFloat(HByte, LByte, true, TEMP00).ToString("f2");
+                _MyData.MemsRoll = _BytesToFloat(HByte, LByte, true, memsAngleRatio).ToString("f2");
 
                 LByte = msg[26];
                 HByte = msg[25];
@@ -2339,9 +2334,7 @@ namespace AntennaCtrCenter
             byte AutoSearchIOTemp = (byte)(_MyData.AutoSearchIO ? 0x08 : 0x00);
             byte AutoTrackIOTemp = (byte)(_MyData.AutoTrackIO ? 0x10 : 0x00);
             Byte ParaValue = (byte)(CircleIOTemp + XBRateIOTemp + LNBIOTemp + AutoSearchIOTemp + AutoTrackIOTemp);
-            int ParaValue32 = BitConverter.ToInt32(new byte[] { ParaValue, 0x00, 0x00, 0x00 }, 0);
-            double Value = (double)(ParaValue32 * 1);
-            return Value;
+            return ParaValue;
         }
         public void SetIOData()
         {
@@ -2349,7 +2342,7 @@ namespace AntennaCtrCenter
             double Value = GetIOData();
             // Parameter slot 32 is the switch word. The value is sent unscaled here, while the
             // full-data frame reports it multiplied by 10000.
-            bool TXbl = CMsgs.BuildMsg(CMsgs.ParamsSetMode.SetValue, 32, Value, ref CMD);
+            CMsgs.BuildMsg(CMsgs.ParamsSetMode.SetValue, 32, Value, ref CMD);
             _PortSend(CMD);
             IOSeted = true;
         }

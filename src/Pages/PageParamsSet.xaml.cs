@@ -323,14 +323,14 @@ namespace AntennaCtrCenter.Pages
                 // Elapsed runs on a thread-pool thread, so reading the combo box and touching
                 // controls must be marshalled to the UI thread. Invoke blocks the timer thread
                 // until the refresh finishes.
-                Application.Current.Dispatcher.Invoke((Action)(() =>
+                Application.Current.Dispatcher.Invoke(() =>
                 {
                     ParamType = cmb_param_types.SelectedItem.ToString();
                     // Each tick re-reads values from CParams.ParamsDic and rewrites every visible
                     // row, which is how device updates reach the screen. Rows are not collapsed
                     // here, so a tick never hides rows.
                     ShowParamsNames(ParamType);
-                }));
+                });
             }
             catch
             {

@@ -274,11 +274,9 @@ namespace AntennaCtrCenter.Pages
                 return;
             }
 
-            CSatelliteInfo.DetailInfo _sate = new CSatelliteInfo.DetailInfo();
-
             // Throws KeyNotFoundException if the name is absent; names come from the same
             // dictionary, so this holds unless it is changed afterwards.
-            _sate = _sateInfoDic[sate_name];
+            CSatelliteInfo.DetailInfo _sate = _sateInfoDic[sate_name];
 
 
             // 极化方式
@@ -321,9 +319,7 @@ namespace AntennaCtrCenter.Pages
 
             string sate_name = cmb_sate_names.SelectedItem.ToString();
 
-            CSatelliteInfo.DetailInfo _sate = new CSatelliteInfo.DetailInfo();
-
-            _sate = _sateInfoDic[sate_name];
+            CSatelliteInfo.DetailInfo _sate = _sateInfoDic[sate_name];
 
             // Index 0 uses the Fre1/SR1 pair and 1 uses Fre2/SR2, matching the order the
             // polarisations were added; -1 leaves the fields unchanged.

@@ -91,7 +91,7 @@ namespace AntennaCtrCenter.Pages
             byte[] buffer = null;
             // Issues the save command only; changed values must already have been sent to the
             // unit.
-            CMsgs.BuildMsg(CMsgs.ParamsSetMode.SaveData, (UInt16)0, 0, ref buffer);
+            CMsgs.BuildMsg(CMsgs.ParamsSetMode.SaveData, 0, 0, ref buffer);
             _ParentWindow._PortSend(buffer);
         }
 
