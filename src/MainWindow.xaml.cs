@@ -1557,7 +1557,7 @@ namespace AntennaCtrCenter
                 // Each is read as a big-endian Int32 and scaled by 0.0001, so a raw 12345 becomes
                 // 1.2345.
                 int stIndex = 96;
-                for (int i = 0; i < 50; i++)
+                for (int i = 0; i < CMsgs.ParamsCount; i++)
                 {
                     Byte value0 = msg[i * 4 + stIndex];
                     Byte value1 = msg[i * 4 + stIndex + 1];

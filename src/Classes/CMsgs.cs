@@ -26,7 +26,7 @@ namespace AntennaCtrCenter.Classes
         /// <summary>
         /// 参数槽个数
         /// </summary>
-        private const int ParamsCount = 50;
+        public const int ParamsCount = 50;
 
         /// <summary>
         /// 设置上报报文类型

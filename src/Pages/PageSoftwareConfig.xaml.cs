@@ -70,7 +70,7 @@ namespace AntennaCtrCenter.Pages
         private void btn_params_ini_Click(object sender, RoutedEventArgs e)
         {
             // Sends SetValue with value 0 for parameter indices 0 to 49, one frame every 200 ms.
-            for (int i = 0; i < 50; i++)
+            for (int i = 0; i < CMsgs.ParamsCount; i++)
             {
                 byte[] buffer = null;
                 CMsgs.BuildMsg(CMsgs.ParamsSetMode.SetValue, (UInt16)i, 0, ref buffer);
