@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using System.IO.Ports;
-using System.Windows.Forms;
 
 namespace AntennaCtrCenter.Classes
 {

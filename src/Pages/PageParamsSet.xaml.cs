@@ -2,12 +2,10 @@ using AntennaCtrCenter.Classes;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Threading;
 using System.Timers;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
-using AntennaCtrCenter.Pages;
 
 namespace AntennaCtrCenter.Pages
 {
